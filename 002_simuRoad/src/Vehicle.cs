@@ -1,0 +1,340 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+
+public class Vehicle : IDisposable
+{
+    #region Members
+    protected double lengh;
+    protected double width;
+    protected static Image imageCar;
+    protected int startBehaviourRandom;
+    protected PointF position;
+    protected int trackObjetive;
+    protected double directionRotate;
+    protected PointF velocity;
+    protected double aceleration;
+    protected int ID;
+    protected static Road road;
+    protected int state;
+    protected int beginRandomBehaviour;
+    protected double velocityDesirable;
+    protected string textMessage;
+    static public double MaxVelocity = 200;// Maximum Velocity acceptable by the car  
+    static public double minDistForAdvanced = 25;
+
+    public int numTexelSpaceByVehicleLength;
+    public int numTexelSpaceByVehicleWidth;
+    public bool bSelected;
+    #endregion
+
+    #region Constructor
+    #endregion
+
+    #region Metods
+
+    static Vehicle()
+    {
+        imageCar = Image.FromFile("cocheCar2.jpg");
+    }
+
+
+    /// <summary>
+    /// It is called when a vehicle is destroyed.
+    /// </summary>
+    private void destroyVehicle()
+    {
+        Debug.WriteLine(string.Format("Coche {0} destruido", ID));
+    }
+    public static void setRoad(Road r) { road = r; }
+
+    public void setID(int id)
+    {
+        this.ID = id;
+        Debug.WriteLine(string.Format("Coche Establecido {0}", this.ID));
+
+    }
+
+    public int getID() { return ID; }
+
+    public double getLength() { return lengh; }
+    public double getWidth() { return width; }
+    public int getState() { return state; }
+    public void draw(Graphics dc)
+    {
+        Pen pen = null;
+        Pen penSelected = null;
+        double w, l;        
+         RectangleF posY;
+        float visibleurl = dc.VisibleClipBounds.Height;
+
+        posY = new RectangleF(position.X, dc.VisibleClipBounds.Height - position.Y, (float)width, (float)lengh);
+        
+        if (posY.Width < 0)
+            w = 0;
+        if((position.X<0)&(position.Y<0.0))
+            l = 0;
+        if ((posY.Left < 0) & (posY.Top < 0) & (posY.Left < 0) & (posY.Bottom < 0))
+            w = 0;
+
+        dc.DrawImage(imageCar, posY);
+
+        if (state == 2 | state == 9)
+        {
+            RectangleF rect00, rect10;
+            rect00 = new RectangleF(position.X, (float)(dc.VisibleClipBounds.Height - position.Y + lengh - 0.5), 0.5f, 0.5f);
+            dc.FillRectangle(Brushes.Red, rect00);
+            rect10 = new RectangleF((float)(position.X + width - 0.5), (float)(dc.VisibleClipBounds.Height - position.Y + lengh - 0.5), 0.5f, 0.5f);
+            dc.FillRectangle(Brushes.Red, rect10);
+
+        }
+        if (state == 7)
+        {
+            RectangleF rectAccident;
+            PointF ptIni, ptEnd;
+            pen = new Pen(Color.Yellow, 0.5f);
+            rectAccident = new RectangleF(position.X, (float)(dc.VisibleClipBounds.Height - position.Y + lengh), 1, 2);
+            ptIni = new PointF();
+            ptEnd = new PointF();
+            ptIni.X = position.X;
+            ptIni.Y = dc.VisibleClipBounds.Height - position.Y;
+            ptEnd.X = (float)(ptIni.X + width);
+            ptEnd.Y = (float)(ptIni.Y + lengh);
+
+
+            dc.DrawLine(pen, ptIni, ptEnd);
+            ptIni.X = (float)(ptIni.X + width);
+            ptEnd.X = position.X;
+            dc.DrawLine(pen, ptIni, ptEnd);
+        }
+
+        //PintarAcelerando
+        if (aceleration > 0)
+        {
+            RectangleF rect;
+            rect = new RectangleF(position.X, (float)(dc.VisibleClipBounds.Height - position.Y + lengh - 2), 1, 2);
+        }
+
+        if (bSelected)
+        {
+            RectangleF rect;
+            rect = new RectangleF(position.X - 1, dc.VisibleClipBounds.Height - position.Y, (float)(width + 1), (float)lengh);
+            penSelected = new Pen(Brushes.White, 0.5f);
+            dc.DrawEllipse(penSelected, rect);
+        }
+
+    }
+
+    public void setPosition(double x, double y)
+    {
+        if (x < 0 | y < 0)
+        {
+            int a = 0;
+        }
+        position.X = (float)x;
+        position.Y = (float)y;
+    }
+    public PointF getPosition()
+    {
+        PointF vPosition;
+        vPosition = new PointF(position.X, position.Y);
+
+        return vPosition;
+    }
+    public PointF getVelocity()
+    {
+        PointF vVelocity = velocity;
+        return vVelocity;
+    }
+
+    public double getVelocityModule()
+    {
+        double velocidadModule;
+        velocidadModule = Math.Sqrt((double)velocity.X * velocity.X + (double)velocity.Y * velocity.Y);
+        return velocidadModule;
+    }
+
+    public double getVelocityKm()
+    {
+        double velocidadModuleKm;
+        double velocidadModule;
+        velocidadModule = getVelocityModule();
+        velocidadModuleKm = toKmH(velocidadModule);
+
+
+        return velocidadModuleKm;
+    }
+    public void setVelocity(PointF v) { velocity = v; }
+    public void setAccident()
+    {
+        state = 7;
+        aceleration = -6;
+    }
+    public double distanceBraking()
+    {
+        double velocMetersSeg = (double)velocity.X * velocity.X + (double)velocity.Y * velocity.Y;
+        velocMetersSeg = Math.Sqrt(velocMetersSeg);
+        double breakingDist;
+        double velocKmHour = velocMetersSeg * velocMetersSeg;
+        breakingDist = (velocKmHour) / (8.624 * 1);
+        return breakingDist;
+    }
+    public double toKmH(double velocMetersSeg)
+    {
+        double velocKmPerHour;
+        velocKmPerHour = velocMetersSeg * 3600 / 1000;
+        return velocKmPerHour;
+    }
+
+    public void setTrackAdvance(int incTrack)
+    {
+        int currentTrack = track();
+        this.trackObjetive = currentTrack + incTrack;
+    }
+
+    /// <summary>
+    /// The method returns the track of a vehicle. We will calculate the number of the track given its position  
+    /// in the matrix that represents the road, and with the width of each Track.
+    /// </summary>
+    /// <returns></returns>
+    public int track()
+    {
+        int iTrack;
+        PointF p;
+        Point pPos;
+
+        p = getPosition();
+        pPos = road.getPosiRoadSpaceFromRealPosi(p);
+        iTrack = (int)((double)p.X / road.WidthTrack);
+        return iTrack;
+    }
+
+    /// <summary>
+    /// Method returns if a point Posi is inside of rect Vehicle
+    /// </summary>
+    /// <param name="posi"></param>
+    public bool isInside(PointF posi)
+    {
+        bool bIsInside;
+        RectangleF vRect;
+        vRect = new RectangleF(position.X, position.Y, (float)width, 0.0f - (float)lengh);
+        if (posi.X >= vRect.Left && posi.X <= vRect.Right && posi.Y <= vRect.Top && posi.Y >= vRect.Bottom)
+        {
+            bIsInside = true;
+        }
+        else
+        {
+            bIsInside = false;
+        }
+        return bIsInside;
+
+    }
+
+    #endregion
+    #region Properties
+    public bool Selected
+    {
+        set { bSelected = value; }
+        get { return bSelected; }
+    }
+
+    public string MessageText
+    {
+        get { return textMessage; }
+    }
+
+    #endregion
+
+    #region Events
+    #endregion
+
+    #region Debug
+    public void debugWheel(Vehicle v0, Vehicle vInFront, Vehicle vBefore, Vehicle vBehind)
+    {
+        Debug.WriteLine("INI   Vehicle::debugWheel");
+        v0.debug();
+        if (vInFront != null)
+        {
+            vInFront.debug();
+        }
+        if (vBefore != null)
+        {
+            vBefore.debug();
+        }
+        if (vBehind != null)
+        {            
+            vBehind.debug();
+        }
+        Debug.WriteLine("FIN    Vehicle::debugWheel");
+    }
+    public void debug()
+    {
+        Debug.WriteLine("---------------------------------");
+
+        float vely, velx, x, y;
+        int id = ID;
+        Debug.WriteLine("Coche: " + id);
+        y = position.Y;
+        x = position.X;
+        Debug.WriteLine("Posición: " + x + "  " + y);
+        vely = velocity.Y;
+        velx = velocity.X;
+        Debug.WriteLine("Velocidad: " + velx + "  " + vely);
+        Debug.WriteLine("---------------------------------");
+    }
+    #endregion
+
+    public double randomBehaviour()
+    {
+        Random rnd = null;
+
+        int ticks = (int)Module1.GetTickCount();
+        double inc = 0;
+
+        if (ticks - startBehaviourRandom > 5000)
+        {
+            startBehaviourRandom = ticks;
+            beginRandomBehaviour = ticks;
+            rnd = new Random();
+            if (rnd.Next(100) % 2 == 0)
+            {
+                inc = rnd.Next(1, 3);
+                state = 8;
+            }
+            else
+            {
+                inc = -rnd.Next(1, 3);
+                state = 9;
+            }
+        }
+        return inc;
+    }
+
+    public bool isVehicleOnTrackObjetive()
+    {
+        bool bIsOnTrackObjetive;
+        double distCarToTrackObjetive = road.getDistToTrack(this, trackObjetive);
+        if (distCarToTrackObjetive <= 0.5)
+        {
+            bIsOnTrackObjetive = true;
+        }
+        else
+        {
+            bIsOnTrackObjetive = false;
+        }
+        return bIsOnTrackObjetive;
+    }
+
+    protected virtual void Dispose(bool bRaise)
+    {
+        if (bRaise)
+        {
+            destroyVehicle();
+        }
+    }    
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+}
