@@ -2,6 +2,11 @@ using System;
 using System.Drawing;
 using System.Collections;
  
+/// <summary>
+/// Manejador del evento de vehiculo eliminado
+/// </summary>
+public delegate void DeleteCarHandle(Vehicle v);
+
 public partial class Road : IDisposable
 {
    //Eventos
@@ -440,6 +445,37 @@ public partial class Road : IDisposable
                this.insert((Vehicle)addVehiclesSimulation[i]);
             }
       }
+   }
+
+   /// <summary>
+   /// Genera aleatoriamente los vehiculos nuevos al principio de cada carril
+   /// </summary>
+   /// <param name="probTracks">Probabilidad de entrada de un vehiculo en cada carril</param>
+   /// <returns>Vehiculos nuevos, o null si no hay ninguno</returns>
+   public unsafe ArrayList generateCarAlea(float[] probTracks)
+   {
+      ArrayList newVehicles = null;
+      Vehicle v = null;
+      Random rnd = new Random();
+      int idVehicle;
+      for (int i = 0; i < this.numTracks; i++)
+      {
+         if (rnd.NextDouble() < probTracks[i])
+         {
+            v = new Vehicle();
+            //Solo si la entrada del carril esta libre
+            this.areThereVehicleAt(-1, v.getLength() + Module1.fx, v.getWidth(), new PointF((float)TrackToX(i), 0), &idVehicle);
+            if (idVehicle == -1)
+            {
+               v.setPosition(TrackToX(i), v.getLength());
+               v.setVelocity(new PointF(0, (float)(25 + rnd.NextDouble() * 13)));
+               if (newVehicles == null)
+                  newVehicles = new ArrayList();
+               newVehicles.Add(v);
+            }
+         }
+      }
+      return newVehicles;
    }
 
    public Point findVehicleSpaceRoad(Vehicle v)

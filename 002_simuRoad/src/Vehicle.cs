@@ -29,6 +29,14 @@ public class Vehicle : IDisposable
     #endregion
 
     #region Constructor
+    /// <summary>
+    /// Crea un coche parado de 4 m de largo y 2 m de ancho.
+    /// </summary>
+    public Vehicle()
+    {
+        lengh = 4;
+        width = 2;
+    }
     #endregion
 
     #region Metods
@@ -164,7 +172,7 @@ public class Vehicle : IDisposable
 
         return velocidadModuleKm;
     }
-    public void setVelocity(PointF v) { velocity = v; }
+    public void setVelocity(PointF v) { velocity = v; velocityDesirable = v.Y; }
     public void setAccident()
     {
         state = 7;
@@ -308,6 +316,80 @@ public class Vehicle : IDisposable
             }
         }
         return inc;
+    }
+
+    /// <summary>
+    /// Mueve el coche durante incT segundos. Estados: 0 circula, 2 frena, 3 adelanta por la izquierda,
+    /// 4 vuelve al carril derecho, 7 accidente, 8 y 9 cambia al azar su velocidad deseada.
+    /// </summary>
+    /// <param name="incT">Incremento de tiempo en segundos</param>
+    public unsafe void move(double incT)
+    {
+        int idFront, idTrack;
+        double distFront;
+        bool bRoomFront;
+        const double acelerationBraking = 4.312; // la que supone distanceBraking
+        const double acelerationNormal = 2;
+        const float velocityLateral = 4;
+
+        if (state == 7)
+        {
+            // Accidente: sin maniobras, frena hasta pararse
+            velocity.X = 0;
+            textMessage = "Accidente";
+        }
+        else
+        {
+            distFront = road.areThereVehicleAt(ID, Road.maxDistVisibleCar, width, position, &idFront);
+            bRoomFront = distFront >= distanceBraking() + Road.securityDistance;
+            if (state == 3 || state == 4)
+            {
+                // Cambiando de carril hasta llegar al carril objetivo
+                aceleration = (distFront < Road.securityDistance) ? -acelerationBraking : 0;
+                if (isVehicleOnTrackObjetive())
+                {
+                    position.X = (float)road.TrackToX(trackObjetive);
+                    velocity.X = 0;
+                    state = 0;
+                }
+            }
+            else if (!bRoomFront && road.getSpaceToAdvanceBeforeLeft(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced
+                && road.getSpaceToAdvanceBehindLeft(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced)
+            {
+                setTrackAdvance(-1);
+                velocity.X = -velocityLateral;
+                aceleration = 0;
+                state = 3;
+                textMessage = string.Format("Adelanta al coche {0}", idFront);
+            }
+            else if (!bRoomFront)
+            {
+                aceleration = -acelerationBraking;
+                state = 2;
+                textMessage = string.Format("Frena por el coche {0} a {1:0.0} m", idFront, distFront);
+            }
+            else if (road.getSpaceToAdvanceBeforeRight(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced
+                && road.getSpaceToAdvanceBehindRight(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced)
+            {
+                setTrackAdvance(1);
+                velocity.X = velocityLateral;
+                aceleration = 0;
+                state = 4;
+                textMessage = "Vuelve al carril derecho";
+            }
+            else
+            {
+                // Circula libre hacia su velocidad deseada, que cambia al azar (estados 8 y 9)
+                if ((state != 8 && state != 9) || Math.Abs(velocityDesirable - velocity.Y) < 0.01)
+                    state = 0;
+                velocityDesirable = Math.Min(velocityDesirable + randomBehaviour(), MaxVelocity * 1000 / 3600);
+                aceleration = Math.Max(-acelerationNormal, Math.Min(acelerationNormal, (velocityDesirable - velocity.Y) / incT));
+                textMessage = string.Format("Circula a {0:0} km/h", getVelocityKm());
+            }
+        }
+        position.X = (float)(position.X + velocity.X * incT);
+        position.Y = (float)(position.Y + velocity.Y * incT);
+        velocity.Y = (float)Math.Max(0, velocity.Y + aceleration * incT);
     }
 
     public bool isVehicleOnTrackObjetive()

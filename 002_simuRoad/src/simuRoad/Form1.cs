@@ -389,6 +389,7 @@ namespace simuRoad
             }
             road = new Road();
             Vehicle.setRoad(road);
+            road.onDeleteCar += onDeleteVehicle;
             road.create(3, 200, 4);
             ini5();
             panelSimulation.Invalidate();
@@ -403,6 +404,30 @@ namespace simuRoad
         {
             timerSimu.Enabled = false;
             isSimulation = false;
+        }
+
+        /// <summary>
+        /// Evento que cambia la probabilidad de entrada de coches en el carril izquierdo.
+        /// </summary>
+        private void trackBarRight_Scroll(object sender, EventArgs e)
+        {
+            road[0] = trackBarRight.Value / 100f;
+        }
+
+        /// <summary>
+        /// Evento que cambia la probabilidad de entrada de coches en el carril central.
+        /// </summary>
+        private void trackBarCentral_Scroll(object sender, EventArgs e)
+        {
+            road[1] = trackBarCentral.Value / 100f;
+        }
+
+        /// <summary>
+        /// Evento que cambia la probabilidad de entrada de coches en el carril derecho.
+        /// </summary>
+        private void trackBarLeft_Scroll(object sender, EventArgs e)
+        {
+            road[2] = trackBarLeft.Value / 100f;
         }
         #endregion
 
