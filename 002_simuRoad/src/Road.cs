@@ -463,12 +463,13 @@ public partial class Road : IDisposable
          if (rnd.NextDouble() < probTracks[i])
          {
             v = new Vehicle();
-            //Solo si la entrada del carril esta libre
-            this.areThereVehicleAt(-1, v.getLength() + Module1.fx, v.getWidth(), new PointF((float)TrackToX(i), 0), &idVehicle);
+            v.setPosition(TrackToX(i), v.getLength());
+            v.setVelocity(new PointF(0, (float)(25 + rnd.NextDouble() * 13)));
+            //Solo si la entrada del carril esta libre hasta la distancia de frenado
+            this.areThereVehicleAt(-1, v.getLength() + v.distanceBraking() + securityDistance, v.getWidth(),
+               new PointF((float)TrackToX(i), 0), &idVehicle);
             if (idVehicle == -1)
             {
-               v.setPosition(TrackToX(i), v.getLength());
-               v.setVelocity(new PointF(0, (float)(25 + rnd.NextDouble() * 13)));
                if (newVehicles == null)
                   newVehicles = new ArrayList();
                newVehicles.Add(v);

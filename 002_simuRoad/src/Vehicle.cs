@@ -326,7 +326,7 @@ public class Vehicle : IDisposable
     public unsafe void move(double incT)
     {
         int idFront, idTrack;
-        double distFront;
+        double distFront, distRoom;
         bool bRoomFront;
         const double acelerationBraking = 4.312; // la que supone distanceBraking
         const double acelerationNormal = 2;
@@ -342,10 +342,12 @@ public class Vehicle : IDisposable
         {
             distFront = road.areThereVehicleAt(ID, Road.maxDistVisibleCar, width, position, &idFront);
             bRoomFront = distFront >= distanceBraking() + Road.securityDistance;
+            // El carril al que se cambia debe tener sitio delante para no tener que frenar
+            distRoom = Math.Max(minDistForAdvanced, distanceBraking() + Road.securityDistance);
             if (state == 3 || state == 4)
             {
                 // Cambiando de carril hasta llegar al carril objetivo
-                aceleration = (distFront < Road.securityDistance) ? -acelerationBraking : 0;
+                aceleration = bRoomFront ? 0 : -acelerationBraking;
                 if (isVehicleOnTrackObjetive())
                 {
                     position.X = (float)road.TrackToX(trackObjetive);
@@ -353,7 +355,7 @@ public class Vehicle : IDisposable
                     state = 0;
                 }
             }
-            else if (!bRoomFront && road.getSpaceToAdvanceBeforeLeft(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced
+            else if (!bRoomFront && road.getSpaceToAdvanceBeforeLeft(this, distRoom, &idTrack) >= distRoom
                 && road.getSpaceToAdvanceBehindLeft(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced)
             {
                 setTrackAdvance(-1);
@@ -368,7 +370,7 @@ public class Vehicle : IDisposable
                 state = 2;
                 textMessage = string.Format("Frena por el coche {0} a {1:0.0} m", idFront, distFront);
             }
-            else if (road.getSpaceToAdvanceBeforeRight(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced
+            else if (road.getSpaceToAdvanceBeforeRight(this, distRoom, &idTrack) >= distRoom
                 && road.getSpaceToAdvanceBehindRight(this, minDistForAdvanced, &idTrack) >= minDistForAdvanced)
             {
                 setTrackAdvance(1);
