@@ -133,6 +133,32 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
+    public void TheSelectedCarLastToLeaveLeavesNothingSelected()
+    {
+        foreach (string name in new[] { "trackBarRight", "trackBarCentral", "trackBarLeft" })
+        {
+            TrackBar bar = Ui.get<TrackBar>(form, name);
+            bar.Value = 0;
+            Ui.raise(bar, "OnScroll", EventArgs.Empty);
+        }
+        Ui.clickOnCar(form, form.road.getVehicle(3));
+        for (int i = 0; i < 200 && form.road.VehicleCount > 0; i++)
+            Ui.click(form, "buttonStepByStep");
+        Assert.Equal(0, form.road.VehicleCount);
+        Assert.Null(form.carSelect);
+    }
+
+    [Fact]
+    public void RebootGivesTheBarsValuesToTheNewRoad()
+    {
+        TrackBar bar = Ui.get<TrackBar>(form, "trackBarCentral");
+        bar.Value = 0;
+        Ui.raise(bar, "OnScroll", EventArgs.Empty);
+        Ui.click(form, "buttonReboot");
+        Assert.Equal(0f, form.road[1]);
+    }
+
+    [Fact]
     public void SpeedometerNeedleStandsAtTheSpeed()
     {
         SpeedometerControlControl s = Ui.get<SpeedometerControlControl>(form, "speedometerControlControl1");

@@ -416,6 +416,8 @@ namespace simuRoad
             if (carSelect != null && v.getID() == carSelect.getID())
             {
                 carSelect = null;
+                if (road.VehicleCount == 0)
+                    return;
                 carSelect = road.getRandomVehicle();
                 carSelect.Selected = true;
                 updateDataCarToInterface(carSelect);

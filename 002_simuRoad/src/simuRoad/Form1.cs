@@ -391,6 +391,9 @@ namespace simuRoad
             Vehicle.setRoad(road);
             road.onDeleteCar += onDeleteVehicle;
             road.create(3, 200, 4);
+            trackBarRight_Scroll(sender, e);
+            trackBarCentral_Scroll(sender, e);
+            trackBarLeft_Scroll(sender, e);
             ini5();
             panelSimulation.Invalidate();
             isSimulation = false;
