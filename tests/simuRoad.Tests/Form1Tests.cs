@@ -141,6 +141,9 @@ public class Form1Tests : IDisposable
             bar.Value = 0;
             Ui.raise(bar, "OnScroll", EventArgs.Empty);
         }
+        // Solo queda el coche 3: sin otros coches no hay accidente que lo deje en la carretera
+        for (int id = 0; id < 3; id++)
+            form.road.removeVehicle(id);
         Ui.clickOnCar(form, form.road.getVehicle(3));
         for (int i = 0; i < 200 && form.road.VehicleCount > 0; i++)
             Ui.click(form, "buttonStepByStep");
