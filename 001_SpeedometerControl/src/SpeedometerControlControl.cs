@@ -126,6 +126,8 @@ namespace SpeedometerControl
 	        endTime = endTime - startTime;
 
             e.Graphics.DrawImageUnscaled(b,0,0);
+            g.Dispose();
+            b.Dispose();
             uint seventh = Module1.GetTickCount();
             seventh = seventh - startTime;
 
@@ -182,6 +184,7 @@ namespace SpeedometerControl
             Origin.X= (float)(this.ClientRectangle.Width/2d);
             Origin.Y= (float)(this.ClientRectangle.Height/3d);
             Radio =  (float)(this.ClientRectangle.Width/2.3);	
+            Invalidate(false);
         } //Resize
 
         protected override void Dispose(bool disposing)

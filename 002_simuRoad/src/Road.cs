@@ -239,6 +239,11 @@ public partial class Road : IDisposable
       this.numTracks = nTracks;
       this.lengthTrack = trackLenght;
       this.widthTrack = trackWidth;
+      //Una probabilidad por carril: los carriles de mas empiezan en 0.5
+      int oldTracks = this.probTracks.Length;
+      Array.Resize(ref this.probTracks, Math.Max(oldTracks, nTracks));
+      for (int t = oldTracks; t < nTracks; t++)
+         this.probTracks[t] = 0.5f;
 
       this.roadPosition = new int[(int)(trackLenght / Module1.fx),
          (int)(nTracks * trackWidth / Module1.fx)];
@@ -322,6 +327,7 @@ public partial class Road : IDisposable
          if (v != null)
             v.draw(dc);
       }
+      penRoad.Dispose();
    }
 
    /// <summary>

@@ -114,6 +114,7 @@ public class Vehicle : IDisposable
             ptIni.X = (float)(ptIni.X + width);
             ptEnd.X = position.X;
             dc.DrawLine(pen, ptIni, ptEnd);
+            pen.Dispose();
         }
 
         //PintarAcelerando
@@ -129,6 +130,7 @@ public class Vehicle : IDisposable
             rect = new RectangleF(position.X - 1, dc.VisibleClipBounds.Height - position.Y, (float)(width + 1), (float)lengh);
             penSelected = new Pen(Brushes.White, 0.5f);
             dc.DrawEllipse(penSelected, rect);
+            penSelected.Dispose();
         }
 
     }

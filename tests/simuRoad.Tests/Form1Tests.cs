@@ -53,7 +53,11 @@ public class Form1Tests : IDisposable
         Vehicle v0 = form.road.getVehicle(0);
         Ui.click(form, "buttonStepByStep");
         Assert.Equal(50 + 27 * 0.05, v0.getPosition().Y, 3);
-        Assert.True(form.isSimulation);
+        // Parado tras el paso, el panel se vuelve a pintar al taparlo y destaparlo
+        Panel panel = Ui.get<Panel>(form, "panelSimulation");
+        Point pRoad = Ui.toPanel(panel, 2, 100);
+        Color road = Ui.paint(panel).GetPixel(pRoad.X, pRoad.Y);
+        Assert.True(road.R > 100 && road.R < 160 && road.R == road.B, road.ToString());
     }
 
     [Fact]
@@ -174,5 +178,10 @@ public class Form1Tests : IDisposable
             int y = (int)(s.Origin.Y + s.needleOrigin.Y - 0.6 * s.Radio * Math.Sin(angle));
             Assert.Equal(kmh == 45, isRed(bm.GetPixel(x, y)) || isRed(bm.GetPixel(x, y + 1)));
         }
+        // Al cambiar de tamaño la esfera se vuelve a dibujar
+        bool invalidated = false;
+        s.Invalidated += (o, e) => invalidated = true;
+        s.Size = new Size(300, 200);
+        Assert.True(invalidated);
     }
 }

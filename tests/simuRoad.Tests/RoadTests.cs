@@ -99,5 +99,11 @@ public class RoadTests
         Vehicle v = road.getVehicle(1);
         Assert.Equal(new PointF((float)road.TrackToX(0), 4), v.getPosition());
         Assert.InRange(v.getVelocity().Y, 25, 38);
+
+        // Con cuatro carriles el cuarto también tiene su probabilidad
+        Road wide = newRoad(4);
+        wide[3] = 1;
+        wide.moveVehicles(0.25);
+        Assert.Equal((float)wide.TrackToX(3), wide.getVehicle(0).getPosition().X);
     }
 }

@@ -271,6 +271,8 @@ namespace simuRoad
             }
 
             g.DrawImage(bm, 0, 0);
+            memoryGraphic.Dispose();
+            bm.Dispose();
         }
 
         /// <summary>
@@ -278,7 +280,7 @@ namespace simuRoad
         /// </summary>
         private void Form1_Resize(object sender, EventArgs e)
         {
-            this.Invalidate();
+            this.Invalidate(true);
         }
 
         /// <summary>
@@ -339,7 +341,9 @@ namespace simuRoad
             road.moveVehicles(0.05);
             g = panelSimulation.CreateGraphics();
             draw(g);
-            isSimulation = true;
+            g.Dispose();
+            //Un paso no pone en marcha la simulación: el panel se pinta si el temporizador está parado
+            isSimulation = timerSimu.Enabled;
         }
 
         /// <summary>
@@ -361,6 +365,7 @@ namespace simuRoad
             road.moveVehicles(0.01);
             g = panelSimulation.CreateGraphics();
             draw(g);
+            g.Dispose();
             if (carSelect != null)
             {
                 updateDataCarToInterface(carSelect);
