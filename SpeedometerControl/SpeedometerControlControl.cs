@@ -13,7 +13,7 @@ namespace SpeedometerControl
         public Font fontText;
         public Pen needlePen,lineMarkPen,circlePen;
         public PointF needleOrigin;
-        float kY;
+        float radio;
         public PointF Origin;
         
         private System.ComponentModel.Container components = null;
@@ -28,19 +28,19 @@ namespace SpeedometerControl
             }
 
         }
-        public float Radio { get { return kY; } set { kY=value;} }
+        public float Radio { get { return radio; } set { radio=value;} }
 
         public SpeedometerControlControl()
         {
-            bool __esCallCompleted = false;
+            bool created = false;
             try
             {
                 InitializeComponent();
                 ini();
-                __esCallCompleted = true;
+                created = true;
             }
             finally {
-                if (!__esCallCompleted) base.Dispose(true); } }
+                if (!created) base.Dispose(true); } }
 
 
         private void InitializeComponent() {
@@ -48,11 +48,9 @@ namespace SpeedometerControl
             // 
             // SpeedometerControlControl
             // 
-            System.Drawing.SizeF __sizeF = new System.Drawing.SizeF(6f, 13f);
-            this.AutoScaleDimensions = __sizeF;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            System.Drawing.Color __color = System.Drawing.SystemColors.ControlText;
-            this.BackColor = __color;
+            this.BackColor = System.Drawing.SystemColors.ControlText;
             this.DoubleBuffered = true;
             this.Name = "SpeedometerControlControl";
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.SpeedometerControlControl_Paint);
@@ -77,7 +75,7 @@ namespace SpeedometerControl
 
             startTime = Module1.GetTickCount();
             RectangleF cr;
-            cr = (RectangleF)ClientRectangle;
+            cr = ClientRectangle;
             b = new System.Drawing.Bitmap((int)cr.Width, (int)cr.Height, e.Graphics);
             g = Graphics.FromImage(b);
 
@@ -103,7 +101,6 @@ namespace SpeedometerControl
             v = velocityToPoint(this.CurrentVelocity,this.Radio);
             v.Y = (int)(needleOrigin.Y - v.Y);
             PointF p;
-            p=new PointF();
             p = needleOrigin;
             p.X = p.X-5;
             p.Y = p.Y-5;
@@ -115,11 +112,7 @@ namespace SpeedometerControl
             RectangleF recta;
             recta = new RectangleF(p,sz);
             g.FillEllipse(Brushes.Red,recta);
-            PointF punto;
-            punto =new PointF();
-            punto = v;
-            
-            g.DrawLine(needlePen,needleOrigin,punto);
+            g.DrawLine(needlePen,needleOrigin,v);
 	        
             uint endTime= 0;
 	        endTime = Module1.GetTickCount();
@@ -128,8 +121,8 @@ namespace SpeedometerControl
             e.Graphics.DrawImageUnscaled(b,0,0);
             g.Dispose();
             b.Dispose();
-            uint seventh = Module1.GetTickCount();
-            seventh = seventh - startTime;
+            uint totalTime = Module1.GetTickCount();
+            totalTime = totalTime - startTime;
 
         } //draw
 
@@ -140,7 +133,7 @@ namespace SpeedometerControl
             
             Point point =new Point();
             
-            angle = (float)(190 - v);
+            angle = 190 - v;
             angle =(float)(Math.PI * angle/180);
             point.X = (int)(r * Math.Cos(angle));
             point.Y = (int)(r * Math.Sin(angle));
@@ -198,7 +191,7 @@ namespace SpeedometerControl
 
         private void removeComponents()
         {
-            if (components != null) { IDisposable tmp0 = components; if (tmp0 != null) { tmp0.Dispose(); } } }
+            if (components != null) { components.Dispose(); } }
         
     }
 } //SpeedometerControl
