@@ -83,10 +83,7 @@ public partial class Road : IDisposable
    {
       get
       {
-         float pt;
-
-         pt = this.probTracks[index];
-         return pt;
+         return this.probTracks[index];
       }
 
       set
@@ -103,10 +100,7 @@ public partial class Road : IDisposable
    {
       get
       {
-         double lr;
-
-         lr = this.lengthTrack;
-         return lr;
+         return this.lengthTrack;
       }
    }
 
@@ -117,10 +111,7 @@ public partial class Road : IDisposable
    {
       get
       {
-         double wr;
-
-         wr = this.widthTrack * this.numTracks;
-         return wr;
+         return this.widthTrack * this.numTracks;
       }
    }
 
@@ -131,10 +122,7 @@ public partial class Road : IDisposable
    {
       get
       {
-         double wr;
-
-         wr = this.widthTrack;
-         return wr;
+         return this.widthTrack;
       }
    }
 
@@ -145,10 +133,7 @@ public partial class Road : IDisposable
    {
       get
       {
-         int vc;
-
-         vc = this.vehicles.Count;
-         return vc;
+         return this.vehicles.Count;
       }
    }
 
@@ -191,7 +176,7 @@ public partial class Road : IDisposable
          vn = (Vehicle)vehicles[i];
          if (vn != null)
          {
-            PointF pt = (PointF)ptWorld;
+            PointF pt = ptWorld;
             if (vn.isInside(pt))
             {
                vi = vn;
@@ -354,7 +339,6 @@ public partial class Road : IDisposable
    public void removeVehicle(int id)
    {
       Vehicle v = null;
-      IDisposable disp;
       int i;
       bool fin = true;
       for (i = 0; i < this.vehicles.Count && fin; i++)
@@ -364,10 +348,7 @@ public partial class Road : IDisposable
          {
             this.vehicles.RemoveAt(i);
             this.raise_onDeleteCar(v);
-            if ((disp = v) != null)
-            {
-               disp.Dispose();
-            }
+            v.Dispose();
             fin = false;
          }
       }
@@ -408,9 +389,7 @@ public partial class Road : IDisposable
       rnd = new Random();
       int rndNumber = rnd.Next(this.vehicles.Count);
       v = (Vehicle)this.vehicles[rndNumber];
-      Vehicle vi;
-      vi = v;
-      return vi;
+      return v;
 
    }
    
@@ -621,7 +600,7 @@ public partial class Road : IDisposable
       numIncHeightTexel = (int)(metersVision / Module1.fx);
       numIncWidthTexel = (int)(metersAmplitude / Module1.fx);
       *pIdVehicle = -1;
-      minDist = 1000000000;
+      minDist = maxDistanceVehicleFront;
       for (i = posRoad.Y; i < posRoad.Y + numIncHeightTexel && encontrado; i++)
       {
          for (j = posRoad.X; j < posRoad.X + numIncWidthTexel && encontrado; j++)
@@ -686,7 +665,7 @@ public partial class Road : IDisposable
       //Intervalo altura vista
       numIncHeightTexel = (int)(distanceToView / Module1.fx);
       posRoad.Y = posRoad.Y - (int)(v.getLength() / Module1.fx);
-      minDist = (float)maxDistanceVehicleFront;
+      minDist = maxDistanceVehicleFront;
       for (i = iX; i < fX && encontrado; i++)
       {
          iY = posRoad.Y;
@@ -703,7 +682,7 @@ public partial class Road : IDisposable
                      if (distTmp < minDist)
                      {
                         //Nos quedamos con el mas cercano
-                        minDist = (float)distTmp;
+                        minDist = distTmp;
                         *pIdVehicle = this.roadPosition[iY, i];
 
                         countMatch++;
@@ -833,7 +812,7 @@ public partial class Road : IDisposable
       //Intervalo altura vista
       numIncHeightTexel = (int)(distanceToView / Module1.fx);
       posRoad.Y = posRoad.Y - (int)(v.getLength() / Module1.fx);
-      minDist = (int)maxDistanceVehicleFront;
+      minDist = maxDistanceVehicleFront;
       for (i = iX; i < fX && encontrado; i++)
       {
          iY = posRoad.Y;
@@ -847,10 +826,10 @@ public partial class Road : IDisposable
                   {
                      //Sacar la distancia de posicion
                      distTmp = (iY - posRoad.Y) * Module1.fx;
-                     if (distTmp <(int)minDist)
+                     if (distTmp < minDist)
                      {
                         //Nos quedamos con el mas cercano
-                        minDist = (int)distTmp;
+                        minDist = distTmp;
                         *pIdVehicle = this.roadPosition[iY, i];                        
 
                      }
