@@ -73,19 +73,18 @@ public class Vehicle : IDisposable
         Pen pen = null;
         Pen penSelected = null;
         double w, l;        
-         RectangleF posY;
-        float visibleurl = dc.VisibleClipBounds.Height;
+         RectangleF rectVehicle;
 
-        posY = new RectangleF(position.X, dc.VisibleClipBounds.Height - position.Y, (float)width, (float)lengh);
+        rectVehicle = new RectangleF(position.X, dc.VisibleClipBounds.Height - position.Y, (float)width, (float)lengh);
         
-        if (posY.Width < 0)
+        if (rectVehicle.Width < 0)
             w = 0;
         if((position.X<0)&(position.Y<0.0))
             l = 0;
-        if ((posY.Left < 0) & (posY.Top < 0) & (posY.Left < 0) & (posY.Bottom < 0))
+        if ((rectVehicle.Left < 0) & (rectVehicle.Top < 0) & (rectVehicle.Left < 0) & (rectVehicle.Bottom < 0))
             w = 0;
 
-        dc.DrawImage(imageCar, posY);
+        dc.DrawImage(imageCar, rectVehicle);
 
         if (state == 2 | state == 9)
         {
@@ -146,15 +145,11 @@ public class Vehicle : IDisposable
     }
     public PointF getPosition()
     {
-        PointF vPosition;
-        vPosition = new PointF(position.X, position.Y);
-
-        return vPosition;
+        return position;
     }
     public PointF getVelocity()
     {
-        PointF vVelocity = velocity;
-        return vVelocity;
+        return velocity;
     }
 
     public double getVelocityModule()
@@ -185,8 +180,8 @@ public class Vehicle : IDisposable
         double velocMetersSeg = (double)velocity.X * velocity.X + (double)velocity.Y * velocity.Y;
         velocMetersSeg = Math.Sqrt(velocMetersSeg);
         double breakingDist;
-        double velocKmHour = velocMetersSeg * velocMetersSeg;
-        breakingDist = (velocKmHour) / (8.624 * 1);
+        double velocSquare = velocMetersSeg * velocMetersSeg;
+        breakingDist = (velocSquare) / (8.624 * 1);
         return breakingDist;
     }
     public double toKmH(double velocMetersSeg)
@@ -211,11 +206,9 @@ public class Vehicle : IDisposable
     {
         int iTrack;
         PointF p;
-        Point pPos;
 
         p = getPosition();
-        pPos = road.getPosiRoadSpaceFromRealPosi(p);
-        iTrack = (int)((double)p.X / road.WidthTrack);
+        iTrack = (int)(p.X / road.WidthTrack);
         return iTrack;
     }
 
