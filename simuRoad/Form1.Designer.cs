@@ -55,19 +55,19 @@ namespace simuRoad
             this.timerSimu = new System.Windows.Forms.Timer(this.components);
             this.speedometerControlControl1 = new SpeedometerControl.SpeedometerControlControl();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.trackBarLeft = new System.Windows.Forms.TrackBar();
+            this.trackBarRight = new System.Windows.Forms.TrackBar();
             this.trackBarCentral = new System.Windows.Forms.TrackBar();
             this.label7 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.trackBarRight = new System.Windows.Forms.TrackBar();
+            this.trackBarLeft = new System.Windows.Forms.TrackBar();
             this.textBox2 = new System.Windows.Forms.TextBox();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.groupBox3.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.trackBarLeft)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.trackBarCentral)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackBarRight)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarCentral)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarLeft)).BeginInit();
             this.SuspendLayout();
             // 
             // panelSimulation
@@ -284,12 +284,12 @@ namespace simuRoad
             // groupBox3
             // 
             this.groupBox3.Controls.Add(this.textBox2);
-            this.groupBox3.Controls.Add(this.trackBarLeft);
+            this.groupBox3.Controls.Add(this.trackBarRight);
             this.groupBox3.Controls.Add(this.trackBarCentral);
             this.groupBox3.Controls.Add(this.label7);
             this.groupBox3.Controls.Add(this.label6);
             this.groupBox3.Controls.Add(this.label5);
-            this.groupBox3.Controls.Add(this.trackBarRight);
+            this.groupBox3.Controls.Add(this.trackBarLeft);
             this.groupBox3.Location = new System.Drawing.Point(13, 701);
             this.groupBox3.Name = "groupBox3";
             this.groupBox3.Size = new System.Drawing.Size(385, 192);
@@ -297,15 +297,15 @@ namespace simuRoad
             this.groupBox3.TabStop = false;
             this.groupBox3.Text = "Control del tráfico";
             // 
-            // trackBarLeft
+            // trackBarRight
             // 
-            this.trackBarLeft.Location = new System.Drawing.Point(176, 100);
-            this.trackBarLeft.Maximum = 100;
-            this.trackBarLeft.Name = "trackBarLeft";
-            this.trackBarLeft.Size = new System.Drawing.Size(203, 45);
-            this.trackBarLeft.TabIndex = 5;
-            this.trackBarLeft.Value = 50;
-            this.trackBarLeft.Scroll += new System.EventHandler(this.trackBarLeft_Scroll);
+            this.trackBarRight.Location = new System.Drawing.Point(176, 100);
+            this.trackBarRight.Maximum = 100;
+            this.trackBarRight.Name = "trackBarRight";
+            this.trackBarRight.Size = new System.Drawing.Size(203, 45);
+            this.trackBarRight.TabIndex = 5;
+            this.trackBarRight.Value = 50;
+            this.trackBarRight.Scroll += new System.EventHandler(this.trackBarRight_Scroll);
             // 
             // trackBarCentral
             // 
@@ -344,15 +344,15 @@ namespace simuRoad
             this.label5.TabIndex = 1;
             this.label5.Text = "Carril izquierdo";
             // 
-            // trackBarRight
+            // trackBarLeft
             // 
-            this.trackBarRight.Location = new System.Drawing.Point(176, 10);
-            this.trackBarRight.Maximum = 100;
-            this.trackBarRight.Name = "trackBarRight";
-            this.trackBarRight.Size = new System.Drawing.Size(203, 45);
-            this.trackBarRight.TabIndex = 0;
-            this.trackBarRight.Value = 50;
-            this.trackBarRight.Scroll += new System.EventHandler(this.trackBarRight_Scroll);
+            this.trackBarLeft.Location = new System.Drawing.Point(176, 10);
+            this.trackBarLeft.Maximum = 100;
+            this.trackBarLeft.Name = "trackBarLeft";
+            this.trackBarLeft.Size = new System.Drawing.Size(203, 45);
+            this.trackBarLeft.TabIndex = 0;
+            this.trackBarLeft.Value = 50;
+            this.trackBarLeft.Scroll += new System.EventHandler(this.trackBarLeft_Scroll);
             // 
             // textBox2
             // 
@@ -385,9 +385,9 @@ namespace simuRoad
             this.groupBox2.ResumeLayout(false);
             this.groupBox3.ResumeLayout(false);
             this.groupBox3.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.trackBarLeft)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.trackBarCentral)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackBarRight)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarCentral)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarLeft)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -431,12 +431,12 @@ namespace simuRoad
         private System.Windows.Forms.TextBox textBox1;
         public Vehicle carSelect;
         private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.TrackBar trackBarLeft;
+        private System.Windows.Forms.TrackBar trackBarRight;
         private System.Windows.Forms.TrackBar trackBarCentral;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.TrackBar trackBarRight;
+        private System.Windows.Forms.TrackBar trackBarLeft;
         private System.Windows.Forms.TextBox textBox2;
         public bool isSimulation;
     }

@@ -396,9 +396,9 @@ namespace simuRoad
             Vehicle.setRoad(road);
             road.onDeleteCar += onDeleteVehicle;
             road.create(3, 200, 4);
-            trackBarRight_Scroll(sender, e);
-            trackBarCentral_Scroll(sender, e);
             trackBarLeft_Scroll(sender, e);
+            trackBarCentral_Scroll(sender, e);
+            trackBarRight_Scroll(sender, e);
             ini5();
             panelSimulation.Invalidate();
             isSimulation = false;
@@ -417,9 +417,9 @@ namespace simuRoad
         /// <summary>
         /// Evento que cambia la probabilidad de entrada de coches en el carril izquierdo.
         /// </summary>
-        private void trackBarRight_Scroll(object sender, EventArgs e)
+        private void trackBarLeft_Scroll(object sender, EventArgs e)
         {
-            road[0] = trackBarRight.Value / 100f;
+            road[0] = trackBarLeft.Value / 100f;
         }
 
         /// <summary>
@@ -433,9 +433,9 @@ namespace simuRoad
         /// <summary>
         /// Evento que cambia la probabilidad de entrada de coches en el carril derecho.
         /// </summary>
-        private void trackBarLeft_Scroll(object sender, EventArgs e)
+        private void trackBarRight_Scroll(object sender, EventArgs e)
         {
-            road[2] = trackBarLeft.Value / 100f;
+            road[2] = trackBarRight.Value / 100f;
         }
         #endregion
 

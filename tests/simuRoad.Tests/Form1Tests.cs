@@ -126,7 +126,7 @@ public class Form1Tests : IDisposable
     [Fact]
     public void EachBarSetsTheProbabilityOfTheLaneBesideIt()
     {
-        string[] bars = { "trackBarRight", "trackBarCentral", "trackBarLeft" };
+        string[] bars = { "trackBarLeft", "trackBarCentral", "trackBarRight" };
         for (int i = 0; i < 3; i++)
         {
             TrackBar bar = Ui.get<TrackBar>(form, bars[i]);
@@ -139,7 +139,7 @@ public class Form1Tests : IDisposable
     [Fact]
     public void TheSelectedCarLastToLeaveLeavesNothingSelected()
     {
-        foreach (string name in new[] { "trackBarRight", "trackBarCentral", "trackBarLeft" })
+        foreach (string name in new[] { "trackBarLeft", "trackBarCentral", "trackBarRight" })
         {
             TrackBar bar = Ui.get<TrackBar>(form, name);
             bar.Value = 0;
