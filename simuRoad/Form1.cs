@@ -39,20 +39,17 @@ namespace simuRoad
             v1 = new Vehicle();
             v1.setID(2);
             v1.setPosition(road.TrackToX(0), centerY + 10);
-            PointF v01 = new PointF(0, (float)(distance + 7));
-            v1.setVelocity(v01);
+            v1.setVelocity(new PointF(0, (float)(distance + 7)));
             road.insert(v1);
             v2 = new Vehicle();
             v2.setID(3);
             v2.setPosition(road.TrackToX(0), centerY - 20);
-            PointF v11 = new PointF(0, (float)(distance + 1));
-            v2.setVelocity(v11);
+            v2.setVelocity(new PointF(0, (float)(distance + 1)));
             road.insert(v2);
             v3 = new Vehicle();
             v3.setID(4);
             v3.setPosition(road.TrackToX(0), centerY + 25);
-            PointF v21 = new PointF(0, (float)(distance + 1));
-            v3.setVelocity(v21);
+            v3.setVelocity(new PointF(0, (float)(distance + 1)));
             road.insert(v3);
         }
 
@@ -63,33 +60,28 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(road.TrackToX(1), cy + 7);
-            PointF v00 = new PointF(0, (float)d);
-            v0.setVelocity(v00);
+            v0.setVelocity(new PointF(0, (float)d));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(road.TrackToX(1), cy);
-            PointF v01 = new PointF(0, (float)(d + 2));
-            v1.setVelocity(v01);
+            v1.setVelocity(new PointF(0, (float)(d + 2)));
             road.insert(v1);
 
             v2 = new Vehicle();
             v2.setID(2);
             v2.setPosition(road.TrackToX(0), cy + 2);
-            PointF v11 = new PointF(0, (float)(d + 1));
-            v2.setVelocity(v11);
+            v2.setVelocity(new PointF(0, (float)(d + 1)));
             road.insert(v2);
             v3 = new Vehicle();
             v3.setID(3);
             v3.setPosition(road.TrackToX(0), cy - 20);
-            PointF v10 = new PointF(0, (float)(d + 1));
-            v3.setVelocity(v10);
+            v3.setVelocity(new PointF(0, (float)(d + 1)));
             road.insert(v3);
             v4 = new Vehicle();
             v4.setID(4);
             v4.setPosition(road.TrackToX(0), cy + 25);
-            PointF v21 = new PointF(0, (float)(d + 1));
-            v4.setVelocity(v21);
+            v4.setVelocity(new PointF(0, (float)(d + 1)));
             road.insert(v4);
         }
 
@@ -100,14 +92,12 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(2, 7);
-            PointF v11 = new PointF(0, (float)d2);
-            v0.setVelocity(v11);
+            v0.setVelocity(new PointF(0, (float)d2));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(10, 5);
-            PointF v10 = new PointF(0, (float)d);
-            v1.setVelocity(v10);
+            v1.setVelocity(new PointF(0, (float)d));
             road.insert(v1);
         }
 
@@ -118,20 +108,17 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(road.TrackToX(2), cy);
-            PointF v00 = new PointF(0, (float)(d2));
-            v0.setVelocity(v00);
+            v0.setVelocity(new PointF(0, (float)d2));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(road.TrackToX(2), cy - 10);
-            PointF v11 = new PointF(0, (float)(d));
-            v1.setVelocity(v11);
+            v1.setVelocity(new PointF(0, (float)d));
             road.insert(v1);
             v2 = new Vehicle();
             v2.setID(2);
             v2.setPosition(road.TrackToX(1), cy - 20);
-            PointF v10 = new PointF(0, (float)(d + 10));
-            v2.setVelocity(v10);
+            v2.setVelocity(new PointF(0, (float)(d + 10)));
             road.insert(v2);
         }
 
@@ -141,22 +128,18 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(0, 10);
-            PointF v00 = new PointF(0, 28.02F);
-            v0.setVelocity(v00);
+            v0.setVelocity(new PointF(0, 28.02F));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(6, 95.49);
-            PointF v11 = new PointF(0, 25.92F);
-            v1.setVelocity(v11);
+            v1.setVelocity(new PointF(0, 25.92F));
             road.insert(v1);
 
             v2 = new Vehicle();
             v2.setID(2);
             v2.setPosition(10, 77.4);
-            PointF v10 = new PointF(0, 28);
-
-            v2.setVelocity(v10);
+            v2.setVelocity(new PointF(0, 28));
 
             road.insert(v2);
         }
@@ -168,20 +151,17 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(road.TrackToX(2), 50);
-            PointF v11 = new PointF(0, (float)d2);
-            v0.setVelocity(v11);
+            v0.setVelocity(new PointF(0, (float)d2));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(road.TrackToX(2), 40);
-            PointF v10 = new PointF(0, (float)(d));
-            v1.setVelocity(v10);
+            v1.setVelocity(new PointF(0, (float)d));
             road.insert(v1);
             v2 = new Vehicle();
             v2.setID(1);
             v2.setPosition(road.TrackToX(1), 10);
-            PointF v21 = new PointF(0, (float)(d + 10));
-            v2.setVelocity(v21);
+            v2.setVelocity(new PointF(0, (float)(d + 10)));
             road.insert(v2);
         }
 
@@ -192,14 +172,12 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(road.TrackToX(2), 50);
-            PointF v10 = new PointF(0, (float)d2);
-            v0.setVelocity(v10);
+            v0.setVelocity(new PointF(0, (float)d2));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(road.TrackToX(2), 40);
-            PointF v11 = new PointF(0, (float)d);
-            v1.setVelocity(v11);
+            v1.setVelocity(new PointF(0, (float)d));
             road.insert(v1);
         }
 
@@ -210,26 +188,22 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(road.TrackToX(2), 50);
-            PointF v00 = new PointF(0, (float)d2);
-            v0.setVelocity(v00);
+            v0.setVelocity(new PointF(0, (float)d2));
             road.insert(v0);
             v1 = new Vehicle();
             v1.setID(1);
             v1.setPosition(road.TrackToX(2), 40);
-            PointF v10 = new PointF(0, (float)d);
-            v1.setVelocity(v10);
+            v1.setVelocity(new PointF(0, (float)d));
             road.insert(v1);
             v2 = new Vehicle();
             v2.setID(2);
             v2.setPosition(road.TrackToX(1), 45);
-            PointF v20 = new PointF(0, (float)(d + 6));
-            v2.setVelocity(v20);
+            v2.setVelocity(new PointF(0, (float)(d + 6)));
             road.insert(v2);
             v3 = new Vehicle();
             v3.setID(3);
             v3.setPosition(road.TrackToX(1), 20);
-            PointF v30 = new PointF(0, (float)(d + 0));
-            v3.setVelocity(v30);
+            v3.setVelocity(new PointF(0, (float)(d + 0)));
             road.insert(v3);
         }
 
@@ -239,8 +213,7 @@ namespace simuRoad
             v0 = new Vehicle();
             v0.setID(0);
             v0.setPosition(road.TrackToX(2), 50);
-            PointF v1 = new PointF(0, 1);
-            v0.setVelocity(v1);
+            v0.setVelocity(new PointF(0, 1));
             road.insert(v0);
         }
 
@@ -251,16 +224,16 @@ namespace simuRoad
         private void draw(Graphics g)
         {
             double metersToPixels;
-            metersToPixels = (panelSimulation.ClientRectangle).Height / road.LenghRoad;
+            metersToPixels = panelSimulation.ClientRectangle.Height / road.LenghRoad;
 
             Bitmap bm = new Bitmap(panelSimulation.Width, panelSimulation.Height);
             Graphics memoryGraphic = Graphics.FromImage(bm);
 
             memoryGraphic.FillRectangle(Brushes.Beige, 0, 0, this.Width, this.Height);
 
-            memoryGraphic.TranslateTransform((float)((panelSimulation.ClientRectangle).Width / 2.0), 0f);
+            memoryGraphic.TranslateTransform((float)(panelSimulation.ClientRectangle.Width / 2.0), 0f);
             memoryGraphic.ScaleTransform((float)metersToPixels, (float)metersToPixels);
-            memoryGraphic.DrawImage(textureRoad, 0, 0, 12, 200);
+            memoryGraphic.DrawImage(textureRoad, 0, 0, (float)road.WidthRoad, (float)road.LenghRoad);
             try
             {
                 road.draw(memoryGraphic);
@@ -300,12 +273,12 @@ namespace simuRoad
             Vehicle v = null;
             double metersToPixels;
             Point p;
-            metersToPixels = (panelSimulation.ClientRectangle).Height / road.LenghRoad;
+            metersToPixels = panelSimulation.ClientRectangle.Height / road.LenghRoad;
             p = new Point();
-            double widthRoad = (panelSimulation.ClientRectangle).Width / metersToPixels;
+            double widthRoad = panelSimulation.ClientRectangle.Width / metersToPixels;
             widthRoad = widthRoad / 2.0;
             p.X = (int)(e.X / metersToPixels - widthRoad);
-            p.Y = (int)(200.0 - e.Y / metersToPixels);
+            p.Y = (int)(road.LenghRoad - e.Y / metersToPixels);
             road.deselect();
             v = road.findCarPosition(p);
             if (v != null)
@@ -323,11 +296,11 @@ namespace simuRoad
         /// <param name="v">Vehiculo a mostrar.</param>
         private void updateDataCarToInterface(Vehicle v)
         {
-            tbID.Text = (v.getID()).ToString();
+            tbID.Text = v.getID().ToString();
             tbX.Text = v.getPosition().X.ToString();
             tbY.Text = v.getPosition().Y.ToString();
-            tbVx.Text = (v.getVelocity()).X.ToString();
-            tbVy.Text = (v.getVelocity()).Y.ToString();
+            tbVx.Text = v.getVelocity().X.ToString();
+            tbVy.Text = v.getVelocity().Y.ToString();
             speedometerControlControl1.CurrentVelocity = (float)v.getVelocityKm();
             tbCarMessage.Text = v.MessageText;
         }
